@@ -35,6 +35,16 @@ public class SchematicsController : MonoBehaviour
         SetSensorMode(1, 1);
     }
 
+    void Update()
+    {
+        if ((int)SensorScriptHolder.GetComponent<SensorParameterList>().Parameters[64, 1] != SensorModeForPin4)
+        {
+            SetSensorMode(1, (int)SensorScriptHolder.GetComponent<SensorParameterList>().Parameters[64, 1]);
+        }
+
+        SetOutput("Pin4", SensorScriptHolder.GetComponent<SensorMainScript>().PIN4);
+    }
+
     /// <summary>
     /// Only "Pin4" is handled; any other pin name does nothing. Modes 0 and 4 have no branch, so a
     /// disabled or IO-Link output leaves the schematic unchanged.

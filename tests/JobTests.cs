@@ -199,6 +199,28 @@ public class JobTests
     }
 
     [Fact]
+    public void SchematicFollowsPin4AndStageMode()
+    {
+        scene.Run("set 64 2 2");
+        var printed = scene.Run("temperature 0.9");
+        Assert.Contains("on: Pin4_Bulb_Low_On, Pin4_Relay_High_Closed", printed);
+        printed = scene.Run("temperature 0.5");
+        Assert.Contains("off: Pin4_Bulb_Low_On, Pin4_Relay_High_Closed", printed);
+
+        scene.Run("set 64 1 2");
+        Assert.True(Shown("Pin4_Bulb_High_Off") && Shown("Pin4_Relay_Low_Open"));
+        scene.Run("temperature 0.9");
+        Assert.True(Shown("Pin4_Bulb_High_On") && Shown("Pin4_Relay_Low_Closed"));
+        Assert.False(Shown("Pin4_Bulb_Low_Off"));
+
+        scene.Run("set 64 1 4");
+        foreach (var pin in scene.Objects.Values)
+        {
+            Assert.Equal(pin.name == "Pin4_Output_IOLink", pin.name.StartsWith("Pin4_") && pin.activeSelf);
+        }
+    }
+
+    [Fact]
     public void TutorialTurnsPagesAndChangesLanguage()
     {
         Assert.Equal(1, scene.Main.TutorialTextActualPage);
