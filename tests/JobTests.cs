@@ -5,16 +5,22 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
+/// A new scene for each test, as the example builds it.
+/// </summary>
+public abstract class SceneTests
+{
+    protected readonly Scene scene = new Scene();
+
+    protected bool Shown(string name) => scene.Objects[name].activeSelf;
+
+    protected object Parameter(int index, int subIndex) => scene.SensorHolder.GetComponent<SensorParameterList>().Parameters[index, subIndex];
+}
+
+/// <summary>
 /// One test a job of shared/jobs.md, through the example's scene and typed commands.
 /// </summary>
-public class JobTests
+public class JobTests : SceneTests
 {
-    readonly Scene scene = new Scene();
-
-    bool Shown(string name) => scene.Objects[name].activeSelf;
-
-    object Parameter(int index, int subIndex) => scene.SensorHolder.GetComponent<SensorParameterList>().Parameters[index, subIndex];
-
     [Fact]
     public void FrequencyInputAndSpeedSwitch()
     {

@@ -5,14 +5,8 @@ using Xunit;
 /// <summary>
 /// The rules and branches that the jobs rest on, through the example's scene and typed commands.
 /// </summary>
-public class RuleTests
+public class RuleTests : SceneTests
 {
-    readonly Scene scene = new Scene();
-
-    bool Shown(string name) => scene.Objects[name].activeSelf;
-
-    object Parameter(int index, int subIndex) => scene.SensorHolder.GetComponent<SensorParameterList>().Parameters[index, subIndex];
-
     [Fact]
     public void Ssc1TwoPointWindowAndDisabledModes()
     {
