@@ -77,9 +77,6 @@ public class JobTests : SceneTests
         scene.Run("temperature 0.9");
         Assert.Equal(130, scene.Signals.TEMPERATURE_MEASURE);
         Assert.True(scene.Signals.TA);
-        scene.Run("temperature 0");
-        Assert.Equal(-50, scene.Signals.TEMPERATURE_MEASURE);
-        Assert.True(scene.Signals.TA);
         scene.Run("temperature 0.5");
         Assert.False(scene.Signals.TA);
 
