@@ -182,14 +182,14 @@ public class SchematicsController : MonoBehaviour
                 Pin4_Bulb_High_Off.SetActive(false);
                 Pin4_Bulb_Low_On.SetActive(false);
                 Pin4_Bulb_Low_Off.SetActive(false);
-                Pin4_Output_Vcc.SetActive(true);
-                Pin4_Output_GND.SetActive(false);
+                Pin4_Output_Vcc.SetActive(false);
+                Pin4_Output_GND.SetActive(true);
                 Pin4_Output_IOLink.SetActive(false);
-                Pin4_Relay_High_Closed.SetActive(true);
-                Pin4_Relay_High_Open.SetActive(false);
+                Pin4_Relay_High_Closed.SetActive(false);
+                Pin4_Relay_High_Open.SetActive(true);
                 Pin4_Relay_High_Wires.SetActive(true);
-                Pin4_Relay_Low_Closed.SetActive(false);
-                Pin4_Relay_Low_Open.SetActive(true);
+                Pin4_Relay_Low_Closed.SetActive(true);
+                Pin4_Relay_Low_Open.SetActive(false);
                 Pin4_Relay_Low_Wires.SetActive(true);
             }
 
